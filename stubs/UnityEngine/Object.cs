@@ -8,18 +8,17 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		internal bool destroyed;
+		internal bool destroyedFlag;
 		internal bool kept;
+
+		internal virtual bool destroyed { get { return destroyedFlag; } }
 		string objectName = "";
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
 		public static void Destroy(Object obj)
 		{
-			if (obj == null) return;
-			obj.destroyed = true;
-			if (obj is GameObject g)
-				foreach (Transform child in g.transform.children) Destroy(child.gameObject);
+			if (obj != null) obj.destroyedFlag = true;
 		}
 
 		public static void DontDestroyOnLoad(Object obj)
@@ -49,6 +48,12 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
+
+		/// <summary>A GameObject goes with its parent.</summary>
+		internal override bool destroyed
+		{
+			get { return destroyedFlag || transform.parent != null && transform.parent.gameObject.destroyed; }
+		}
 
 		/// <summary>A UI object passes typeof(RectTransform) and gets a RectTransform as its transform.</summary>
 		public GameObject(string name, params Type[] components)
