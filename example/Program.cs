@@ -62,12 +62,12 @@ public class Game
 		}
 	}
 
-	/// <summary>Held for that many frames, then let go in the next.</summary>
-	void hold(string key, int frames)
+	/// <summary>Held for that many frames, then let go in the next; "a+b" holds both.</summary>
+	void hold(string keys, int frames)
 	{
-		held.Add(key);
+		held.UnionWith(keys.Split('+'));
 		for (int i = 0; i < frames; i++) frame();
-		held.Remove(key);
+		held.ExceptWith(keys.Split('+'));
 		frame();
 	}
 

@@ -28,6 +28,20 @@ public class Play
 		return this;
 	}
 
+	/// <summary>Frames with these keys held, without letting them go.</summary>
+	public Play Frames(int count, params string[] held)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			Host.SetInput(held, new Vector3(960, 540, 0), new Vector2(0, 0), "");
+			Host.Frame();
+			output.Write(string.Join("\n", Host.TakeLog()));
+		}
+		return Run();
+	}
+
+	public static Vector3 Player { get { return GameObject.Find("Player").transform.position; } }
+
 	public string Show()
 	{
 		int start = output.ToString().Length;

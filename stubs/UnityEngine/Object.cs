@@ -141,6 +141,9 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
+
+		/// <summary>A component goes with its GameObject.</summary>
+		internal override bool destroyed { get { return destroyedFlag || gameObject.destroyed; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }

@@ -26,7 +26,7 @@ namespace UnityEngine
 			max = c + h;
 		}
 
-		internal bool active { get { return enabled && Host.alive(this); } }
+		internal bool active { get { return enabled && !destroyed; } }
 	}
 
 	public class BoxCollider : Collider
