@@ -16,9 +16,10 @@ public class coinrotate : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Empty, so this component has no visible effect.
+	/// Turns the coin about its vertical axis, 90 degrees a second of game time.
 	/// </summary>
 	private void rotate()
 	{
+		transform.Rotate(0, 90 * Time.deltaTime, 0);
 	}
 }

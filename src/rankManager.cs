@@ -15,6 +15,7 @@ public class rankManager : MonoBehaviour {
 		// the first level scene sits right after the menu scene.
 		rankPoints = LevelInformation.control.getRankPoints(Application.loadedLevel-1);
 		rankName = LevelInformation.control.getRankName(Application.loadedLevel-1);
+		showRank();
 	}
 
 	/// <summary>
@@ -23,5 +24,16 @@ public class rankManager : MonoBehaviour {
 	public void refresh(){
 		rankPoints = LevelInformation.control.getRankPoints(Application.loadedLevel-1);
 		rankName = LevelInformation.control.getRankName(Application.loadedLevel-1);
+		showRank();
+	}
+
+	/// <summary>
+	/// Writes the five places to the Text, highest first: place number, name and points.
+	/// </summary>
+	private void showRank(){
+		rank.text = string.Empty;
+		for (int i = 0; i < 5; i++) {
+			rank.text += (i + 1) + ". " + rankName[i] + " " + rankPoints[i] + "\n";
+		}
 	}
 }

@@ -31,12 +31,16 @@ public class Play
 	/// <summary>Frames with these keys held, without letting them go.</summary>
 	public Play Frames(int count, params string[] held)
 	{
-		for (int i = 0; i < count; i++)
-		{
-			Host.SetInput(held, new Vector3(960, 540, 0), new Vector2(0, 0), "");
-			Host.Frame();
-			output.Write(string.Join("\n", Host.TakeLog()));
-		}
+		for (int i = 0; i < count; i++) Look(0, 0, held);
+		return this;
+	}
+
+	/// <summary>One frame with the mouse moved by dx, dy and these keys held.</summary>
+	public Play Look(float dx, float dy, params string[] held)
+	{
+		Host.SetInput(held, new Vector3(960, 540, 0), new Vector2(dx, dy), "");
+		Host.Frame();
+		output.WriteLine(string.Join("\n", Host.TakeLog()));
 		return Run();
 	}
 
