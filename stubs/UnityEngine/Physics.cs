@@ -13,14 +13,13 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Vector3 center;
 
 		/// <summary>Half the box's size in local units.</summary>
 		internal abstract Vector3 halfSize();
 
 		internal void bounds(out Vector3 min, out Vector3 max)
 		{
-			Vector3 s = transform.lossyScale, c = transform.position + transform.rotation * Vector3.Scale(s, center);
+			Vector3 s = transform.lossyScale, c = transform.position;
 			Vector3 h = Vector3.Scale(halfSize(), new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
 			min = c - h;
 			max = c + h;
