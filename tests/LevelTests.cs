@@ -127,6 +127,26 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ATieRanksBelowAndALowerScoreKeepsTheBestScore()
+	{
+		string folder = new Play().folder, file = Directory.GetFiles(folder, "*.dat")[0];
+		File.WriteAllText(file, File.ReadAllText(file).Replace("\"rankName0\":[\"\"", "\"rankName0\":[\"Ann\"").Replace("\"rankPoints0\":[0", "\"rankPoints0\":[400")
+			.Replace("\"maxHighscore\":[0", "\"maxHighscore\":[500"));
+		Play play = new Play(1, folder).Run("wait 30", "hold w 70");
+		Assert.StartsWith("1. Ann 400\n2. No Name 400\n", Play.Text("RankList"));
+		Assert.Contains("\"maxHighscore\":[500,", play.SaveFile());
+	}
+
+	[Fact]
+	public void TheLastLevelSaysDoneAndEnterReturnsToTheMenu()
+	{
+		Play play = new Play(5).Run("wait 30", "hold w 70");
+		Assert.StartsWith("LEVEL DONE!\n YOU HAVE COLLECTED ENOUGH ENERGY", Play.Text("nextLevel"));
+		play.Run("key return");
+		Assert.Equal(0, Application.loadedLevel);
+	}
+
+	[Fact]
 	public void HudShowsScoreAndFillsTheBulbs()
 	{
 		Play play = new Play(1).Run("wait 30");
