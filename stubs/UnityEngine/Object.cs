@@ -188,7 +188,7 @@ namespace UnityEngine
 		public Transform GetChild(int index) { return liveChildren()[index]; }
 		public Transform Find(string n) { return liveChildren().FirstOrDefault(c => c.name == n); }
 
-		public Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale); }
 		}
