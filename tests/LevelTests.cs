@@ -36,6 +36,8 @@ public class LevelTests
 		Play play = new Play(1).Run("wait 30", "hold w 25");
 		Assert.Equal("1/3", Play.Text("collected"));
 		Assert.Equal("100", Play.Text("highscore"));
+		play.Run("hold s 20", "hold w 20");
+		Assert.Equal("1/3", Play.Text("collected"));
 
 		play.Run("hold w 45");
 		Assert.Equal("3/3", Play.Text("collected"));

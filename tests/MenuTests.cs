@@ -65,7 +65,7 @@ public class MenuTests
 	[Fact]
 	public void NameBoxTakesTypingAfterAClickAndTheNameIsSavedWhenALevelStarts()
 	{
-		Play play = new Play().Run("move 1800 1050", "click", "type Zed");
+		Play play = new Play().Run("move 1800 1050", "click", "type Zedd", "key backspace");
 		Assert.Equal("No NameZed", Play.Get<NameField>("TextField").stringToEdit);
 		play.Run("click buttonPlay", "type q");
 		Assert.Equal("No NameZed", Play.Get<NameField>("TextField").stringToEdit);

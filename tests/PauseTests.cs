@@ -19,8 +19,11 @@ public class PauseTests
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Play.Get<Canvas>("PauseCanvas").enabled);
 		Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
-		play.Run("key escape", "wait 1", "key escape", "wait 1");
+		play.Run("key r", "wait 30", "key escape", "wait 1", "key escape", "wait 1");
 		Assert.Equal(1, Time.timeScale);
+		Assert.DoesNotContain("\"RESUME\"", play.Show());
+		play.Run("key escape", "click Resume");
+		Assert.Equal(3, play.output.ToString().Split("Resume button 1").Length);
 	}
 
 	[Fact]

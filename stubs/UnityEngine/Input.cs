@@ -32,7 +32,7 @@ namespace UnityEngine
 			held = new HashSet<string>(keys);
 			mousePosition = mouse;
 			mouseDelta = delta;
-			inputString = typed;
+			inputString = typed + (down("backspace") ? "\b" : "");
 		}
 
 		internal static void endFrame()

@@ -52,7 +52,7 @@ namespace UnityEngine
 		/// <summary>A GameObject goes with its parent.</summary>
 		internal override bool destroyed
 		{
-			get { return destroyedFlag || transform.parent != null && transform.parent.gameObject.destroyed; }
+			get { return destroyedFlag || transform.parent is not null && transform.parent.gameObject.destroyed; }
 		}
 
 		/// <summary>A UI object passes typeof(RectTransform) and gets a RectTransform as its transform.</summary>
