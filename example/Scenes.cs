@@ -82,13 +82,6 @@ public static class Scenes
 		background.color = new Color(0.5019608f, 0.5019608f, 0.5019608f);
 		background.gameObject.AddComponent<resizeToScreen>();
 		background.gameObject.AddComponent<helpbackground>();
-		ScrollImage viewer = background.gameObject.AddComponent<ScrollImage>();
-		viewer.picturesControls = sprites("controls");
-		viewer.picturesSlinging = sprites("slinging");
-		viewer.picturesCollecting = sprites("collecting");
-		viewer.picturesUI = sprites("ui");
-		viewer.picturesPowerMeter = sprites("power meter");
-		viewer.picturesWallJump = sprites("wall jump");
 		string[][] pages = {
 			new[] { "HelpMenu", "Resume", "Help", "MuteSound", "MuteMusic", "Exit" },
 			new[] { "HelpMenu_Help", "Controls", "UI", "Collecting", "Slinging", "HelpBack" },
@@ -104,6 +97,14 @@ public static class Scenes
 				if (page[i] == "MuteSound") label.gameObject.AddComponent<setMuteSoundText>();
 				if (page[i] == "MuteMusic") label.gameObject.AddComponent<setMuteMusicText>();
 			}
+		// After the buttons, so that the click that closes a picture is still flagged when they look.
+		ScrollImage viewer = background.gameObject.AddComponent<ScrollImage>();
+		viewer.picturesControls = sprites("controls");
+		viewer.picturesSlinging = sprites("slinging");
+		viewer.picturesCollecting = sprites("collecting");
+		viewer.picturesUI = sprites("ui");
+		viewer.picturesPowerMeter = sprites("power meter");
+		viewer.picturesWallJump = sprites("wall jump");
 	}
 
 	/// <summary>Menu buttons hang from the right edge, as sizefit places them at Screen.width - 20.</summary>
@@ -123,9 +124,9 @@ public static class Scenes
 	public static void Menu()
 	{
 		common();
-		image("background", canvas("BackgroundCanvas"), 960, 540, 1920, 1080).color = new Color(0.1f, 0.15f, 0.2f);
+		image("background", canvas("BackgroundCanvas"), 960, 540, 0, 0).color = new Color(0.1f, 0.15f, 0.2f);
 		GameObject.Find("background").AddComponent<fullscreenSizeFit>();
-		image("whiteScreen", canvas("WhiteScreenCanvas"), 960, 540, 1920, 1080).gameObject.AddComponent<fade>();
+		image("whiteScreen", canvas("WhiteScreenCanvas"), 960, 540, 0, 0).gameObject.AddComponent<fade>();
 		GameObject backgroundMusic = new GameObject("BackgroundMusic");
 		music(backgroundMusic, "menu music", 0.38f);
 		backgroundMusic.AddComponent<MenuBackgroundMusicManager>();

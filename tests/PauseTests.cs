@@ -64,7 +64,7 @@ public class PauseTests
 		Assert.DoesNotContain("\"UI\"", play.Show());
 		play.Run("click", "rclick", "click", "wait 1");
 		Assert.Equal("controls 2", viewer.sprite.name);
-		play.Run("click", "wait 1");
+		play.Run("move 960 555", "click", "wait 1");
 		Assert.Null(viewer.sprite);
 		Assert.Contains("\"UI\"", play.Show());
 		play.Run("click Slinging", "wait 1", "click WallJump", "wait 1");

@@ -123,7 +123,7 @@ namespace UnityEngine
 		static float degrees(double radians)
 		{
 			float d = (float)(radians * 180 / Math.PI);
-			return d < 0 ? d + 360 : d;
+			return d < 0 ? d + 360 : d + 0f; // + 0f turns -0 into 0
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
