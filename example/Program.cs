@@ -127,7 +127,7 @@ public class Game
 			Light light = g.GetComponent<Light>();
 			if (r != null || light != null)
 				output.WriteLine("  object " + g.name + " at " + g.transform.position + (g.transform.eulerAngles == Vector3.zero ? "" : " rotation " + g.transform.eulerAngles)
-					+ string.Concat((r?.material.textureOffsets.Values ?? Enumerable.Empty<Vector2>()).Select(o => string.Format(CultureInfo.InvariantCulture, " texture offset ({0:F3}, {1:F3})", o.x, o.y)))
+					+ (r == null ? "" : string.Concat(r.material.textureOffsets.Values.Select(o => string.Format(CultureInfo.InvariantCulture, " texture offset ({0:F3}, {1:F3})", o.x, o.y))))
 					+ " " + (r is SpriteRenderer s ? s.color : r?.material.color ?? new Color(1, 1, 1))
 					+ (r == null || r.enabled ? "" : " (renderer off)") + (light == null || light.enabled ? "" : " (light off)"));
 			foreach (AudioSource a in g.GetComponents<AudioSource>().Where(a => a.isPlaying))

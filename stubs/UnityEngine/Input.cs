@@ -49,7 +49,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return down(keyName(key)); }
 		public static bool GetKeyUp(KeyCode key) { return up(keyName(key)); }
 		public static bool GetKeyUp(string name) { return up(name); }
-		public static bool GetMouseButtonDown(int button) { return down("mouse " + button); }
+		internal static bool GetMouseButtonDown(int button) { return down("mouse " + button); }
 		public static bool GetMouseButtonUp(int button) { return up("mouse " + button); }
 
 		/// <summary>The axes named name in InputManager.asset, each a map of its settings.</summary>

@@ -93,7 +93,7 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 normal;
-		public float distance;
+		internal float distance;
 	}
 
 	public static class Physics
