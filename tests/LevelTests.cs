@@ -31,6 +31,15 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ACameraNotTaggedMainIsFoundUnderThePlayer()
+	{
+		Play play = new Play(1);
+		Host.RegisterScene(1, () => { Scenes.Level(); GameObject.Find("MainCamera").tag = "Untagged"; });
+		play.Run("key r", "wait 30", "look 0 -450");
+		Assert.True(GameObject.Find("MainCamera").transform.forward.y < -0.9f, "the mouse turns that camera");
+	}
+
+	[Fact]
 	public void CollectingBanksPointsAndTwoBallsAtOnceMakeACombo()
 	{
 		Play play = new Play(1).Run("wait 30", "hold w 25");

@@ -109,7 +109,6 @@ namespace UnityStandardAssets.Characters.FirstPerson
             m_CharacterController = GetComponent<CharacterController>();
             m_Camera = Camera.main;
             m_Jumping = false;
-            m_MouseLook.Init(transform, m_Camera.transform);
             stretching = false;
             rb = GetComponent<Rigidbody>();
             collectedCursor = 0f;
@@ -191,6 +190,7 @@ namespace UnityStandardAssets.Characters.FirstPerson
             {
                 m_Camera = transform.GetChild(0).gameObject.GetComponent<Camera>();
             }
+            m_MouseLook.Init(transform, m_Camera.transform);
             power_bar = GameObject.Find("powerbar");
             sling_power_bar = GameObject.Find("slingpowerbar");
             cursor = GameObject.Find("cursor");
