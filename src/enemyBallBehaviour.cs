@@ -310,10 +310,10 @@ public class enemyBallBehaviour : MonoBehaviour
 					// turns the same way as positive.
 					float cosa = crp.y;
 					bool over = false;
+					int turns = 0;
 					
-					// The loop has no step limit and ends only when one of the checks above
-					// passes.
-					while(!over)
+					// The loop ends when one of the checks below passes, or after a full turn.
+					while(!over && turns++ < 360)
 					{
 						if(cosa > 0)
 						{

@@ -115,6 +115,26 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void AnEnemyBallWalledInOnAllSidesStillDashes()
+	{
+		Play play = new Play(1);
+		Host.RegisterScene(1, () =>
+		{
+			Scenes.Level();
+			GameObject.Find("Player").transform.position = new Vector3(0, 2, -12);
+			foreach (var (at, size) in new[] { (new Vector3(0, 2, -13.5f), new Vector3(4, 4, 0.2f)), (new Vector3(0, 2, -7), new Vector3(16, 4, 1)),
+				(new Vector3(0, 2, -23), new Vector3(16, 4, 1)), (new Vector3(8, 2, -15), new Vector3(1, 4, 16)), (new Vector3(-8, 2, -15), new Vector3(1, 4, 16)) })
+			{
+				GameObject wall = new GameObject("wall") { tag = "platform" };
+				wall.transform.position = at;
+				wall.AddComponent<BoxCollider>().size = size;
+			}
+		});
+		play.Run("key r", "wait 160");
+		Assert.Equal(new Color(0.5f, 0, 0), Play.Get<Renderer>("EnemyBall").material.color);
+	}
+
+	[Fact]
 	public void AllCollectedEndsTheLevelUnlocksTheNextAndEnterGoesOn()
 	{
 		Play play = new Play(1).Run("wait 30", "hold w 70");

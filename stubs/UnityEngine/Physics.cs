@@ -201,7 +201,7 @@ namespace UnityEngine
 
 		static bool moves(Collider c) { return c is CharacterController || c.GetComponent<Rigidbody>() != null; }
 
-		/// <summary>The nearest solid collider that the ray meets within maxDistance and did not start inside.</summary>
+		/// <summary>The nearest solid collider that the ray meets within maxDistance and did not start inside or on.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			return SphereCast(origin, 0, direction, out hitInfo, maxDistance);
@@ -229,7 +229,7 @@ namespace UnityEngine
 					if (Math.Min(t1, t2) > enter) { enter = Math.Min(t1, t2); enterAxis = i; }
 					exit = Math.Min(exit, Math.Max(t1, t2));
 				}
-				if (enter < 0 || enter > exit || enter > maxDistance || enter >= hitInfo.distance) continue;
+				if (enter <= 0 || enter > exit || enter > maxDistance || enter >= hitInfo.distance) continue;
 				Vector3 normal = Vector3.zero;
 				normal[enterAxis] = dir[enterAxis] > 0 ? -1 : 1;
 				hitInfo = new RaycastHit { collider = c, normal = normal, distance = enter };
