@@ -41,5 +41,6 @@ public class ScreenshotShowHint : MonoBehaviour {
 
 	public void setDissapear(int i){
 		dissapear = i;
+		text.color= new Color(1, 1, 1, 1);
 	}
 }
