@@ -296,7 +296,7 @@ public class enemyBallBehaviour : MonoBehaviour
 	/// <summary>
 	/// When a platform lies within 20 units ahead, the direction turns 1 degree per step around the
 	/// vertical axis until a ray from the centre or one of four offsets is clear or meets something
-	/// other than a platform.
+	/// other than a platform, or until it has made a full turn.
 	/// </summary>
 	private Vector3 checkWay(Vector3 dir)
 	{
