@@ -122,6 +122,7 @@ public class LevelTests
 		{
 			Scenes.Level();
 			GameObject.Find("Player").transform.position = new Vector3(0, 2, -12);
+			// Walls box in the ball at (0, 1, -15) and the player, and one stands between them.
 			foreach (var (at, size) in new[] { (new Vector3(0, 2, -13.5f), new Vector3(4, 4, 0.2f)), (new Vector3(0, 2, -7), new Vector3(16, 4, 1)),
 				(new Vector3(0, 2, -23), new Vector3(16, 4, 1)), (new Vector3(8, 2, -15), new Vector3(1, 4, 16)), (new Vector3(-8, 2, -15), new Vector3(1, 4, 16)) })
 			{
