@@ -48,11 +48,11 @@ public class openHelp : MonoBehaviour
 	void Update ()
 	{ 
 		getKeyInput();
-		be();
+		applyPause();
 		showGui();
 	}
 	
-	public void be()
+	public void applyPause()
 	{
 		if(paused)
 		{
