@@ -154,7 +154,7 @@ public class enemyBallBehaviour : MonoBehaviour
 		
 		if(waitBeforeGoingToStart > 0)
 		{
-			waitBeforeGoingToStart -= Time.deltaTime;;
+			waitBeforeGoingToStart -= Time.deltaTime;
 		}
 	}
 	
@@ -193,7 +193,7 @@ public class enemyBallBehaviour : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The trigger is presumably a detection zone: entering it starts charging, leaving it waits 1
+	/// The trigger is the detection zone: entering it starts charging, leaving it waits 1
 	/// second before returning home.
 	/// </summary>
 	void OnTriggerEnter(Collider hit)
@@ -232,7 +232,7 @@ public class enemyBallBehaviour : MonoBehaviour
 		{
 			// Picks clip 1, 2 or 3 at random for death; with life at or below zero, PlaySound only
 			// plays indices below 4.
-			PlaySound((int)(Random.value*(3))+1);
+			PlaySound((int)(Random.value*3)+1);
 			// The collider is removed so a dying ball stops colliding and triggering.
 			Destroy(GetComponent<SphereCollider>());
 			body.velocity = Vector3.zero;
@@ -305,23 +305,23 @@ public class enemyBallBehaviour : MonoBehaviour
 		{
 			if(result.collider.gameObject.tag == "platform")
 			{
-					Vector3 crp = Vector3.Cross((dir).normalized, (transform.position - player.transform.position));
+					Vector3 crp = Vector3.Cross(dir.normalized, (transform.position - player.transform.position));
 					// The sign of the cross product's y component picks the turn direction; zero
 					// turns the same way as positive.
-					float cosa = crp.y;
+					float side = crp.y;
 					bool over = false;
 					int turns = 0;
 					
 					// The loop ends when one of the checks below passes, or after a full turn.
 					while(!over && turns++ < 360)
 					{
-						if(cosa > 0)
+						if(side > 0)
 						{
 							dir = Quaternion.AngleAxis(-1, Vector3.up) * dir;
 						}
 						
 						
-						else if(cosa < 0)
+						else if(side < 0)
 						{
 							dir = Quaternion.AngleAxis(1, Vector3.up) * dir;
 						}
