@@ -16,9 +16,9 @@ public class LevelLightbulbManager : MonoBehaviour {
 	private RectTransform map;
 
 	void Start(){
-		bulbFillOne=transform.Find ("lightbulbBackground1").transform.GetChild (0).gameObject;
-		bulbFillTwo=transform.Find ("lightbulbBackground2").transform.GetChild (0).gameObject;
-		bulbFillThree=transform.Find ("lightbulbBackground3").transform.GetChild (0).gameObject;
+		bulbFillOne=transform.Find ("lightbulbBackground1").GetChild (0).gameObject;
+		bulbFillTwo=transform.Find ("lightbulbBackground2").GetChild (0).gameObject;
+		bulbFillThree=transform.Find ("lightbulbBackground3").GetChild (0).gameObject;
 
 		bulbThunderOne = transform.Find ("lightbulb_thunder").GetComponent<Image> ();
 		bulbThunderTwo = transform.Find ("lightbulb2_thunder").GetComponent<Image> ();

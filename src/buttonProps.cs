@@ -20,7 +20,7 @@ public class buttonProps : MonoBehaviour
 	void Start ()
 	{
 		map = (RectTransform)transform.GetComponent("RectTransform");
-		textMap = (RectTransform)transform.GetChild(0).gameObject.transform.GetComponent("RectTransform");
+		textMap = (RectTransform)transform.GetChild(0).GetComponent("RectTransform");
 		img = GetComponent<Image>();
 		text = transform.GetChild(0).gameObject.GetComponent<Text>();
 		hovered = false;
@@ -110,7 +110,7 @@ public class buttonProps : MonoBehaviour
 	
 	public bool isMouseOverMap()
 	{
-		Vector2 mp = (Vector2)Input.mousePosition;
+		Vector2 mp = Input.mousePosition;
 		Vector3[] fourCornersArray = new Vector3[4];
 		
 	    map.GetWorldCorners(fourCornersArray);
@@ -172,7 +172,7 @@ public class buttonProps : MonoBehaviour
 	public void show()
 	{
 		// Sizes the button at 1000x120 in a 1920x1080 reference, scaled by the background's size.
-		textMap.sizeDelta = new Vector2(((float)background.sizeDelta.x/1920)*1000, ((float)background.sizeDelta.y/1080)*120);
-		map.sizeDelta = new Vector2(((float)background.sizeDelta.x/1920)*1000, ((float)background.sizeDelta.y/1080)*120);
+		textMap.sizeDelta = new Vector2((background.sizeDelta.x/1920)*1000, (background.sizeDelta.y/1080)*120);
+		map.sizeDelta = new Vector2((background.sizeDelta.x/1920)*1000, (background.sizeDelta.y/1080)*120);
 	}
 }

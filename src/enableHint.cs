@@ -26,7 +26,7 @@ public class enableHint : MonoBehaviour
 	{
 		// Random.value*4 truncates to 0..3, and 4 only when Random.value is exactly 1; case 3 and
 		// any higher value land on default.
-		int zahl = (int)(Random.value*(5 - 1));
+		int zahl = (int)(Random.value*4);
 		
 		Debug.Log("zahl" + zahl + "(" + text.enabled + ")");
 		// Levels 0 to 2 draw from the beginner hints; later levels draw from the advanced ones.

@@ -21,7 +21,7 @@ public class fade : MonoBehaviour
 		whichLevelToLoad = 0;
 		screenChange = 0.0f;
 		whiteScreenMap = (RectTransform)transform.GetComponent("RectTransform");
-		whiteScreenImage = (UnityEngine.UI.Image)(GameObject.Find("whiteScreen").transform).GetComponent("Image");
+		whiteScreenImage = (UnityEngine.UI.Image)GameObject.Find("whiteScreen").transform.GetComponent("Image");
 		screenNumber = 0;
 		clicked = false;
 		previouslyClicked = false;

@@ -25,7 +25,7 @@ public class sizefit : MonoBehaviour {
 		Cursor.visible = true;
 		map = transform.GetComponent<RectTransform> ();
 		// Child 0 must hold the label Text.
-		textMap = transform.GetChild(0).gameObject.transform.GetComponent<RectTransform> ();
+		textMap = transform.GetChild(0).GetComponent<RectTransform> ();
 		img = gameObject.GetComponent <Image>();
 		whiteScreen = GameObject.Find ("whiteScreen").GetComponent <fade>();
 		text = transform.GetChild(0).gameObject.GetComponent <Text>();
@@ -222,7 +222,7 @@ public class sizefit : MonoBehaviour {
 	}
 
 	public Vector2 getPosition(){
-		return (Vector2)this.map.position;
+		return this.map.position;
 	}
 
 	public int getMenuScreen(){
@@ -242,7 +242,7 @@ public class sizefit : MonoBehaviour {
 	}
 
 	public bool isMouseOverMap() {
-		Vector2 mousePos = (Vector2)Input.mousePosition;
+		Vector2 mousePos = Input.mousePosition;
 		Vector3[] corners = new Vector3[4];
 		map.GetWorldCorners (corners);
 		// Corners 0 and 2 are bottom-left and top-right; the right and top edges are excluded.

@@ -26,7 +26,7 @@ public class websiteLink : MonoBehaviour {
 	}
 
 	public bool isMouseOverMap() {
-		Vector2 mousePos = (Vector2)Input.mousePosition;
+		Vector2 mousePos = Input.mousePosition;
 		Vector3[] corners = new Vector3[4];
 		// Same corner test as sizefit: right and top edges are excluded.
 		map.GetWorldCorners (corners);

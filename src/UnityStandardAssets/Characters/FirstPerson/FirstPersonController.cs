@@ -657,13 +657,13 @@ namespace UnityStandardAssets.Characters.FirstPerson
             Vector3 desiredMove = transform.forward * m_Input.y + transform.right * m_Input.x;
 
             Debug.DrawLine(transform.position, transform.position + desiredMove);
-            Debug.DrawLine(transform.position, transform.position + Vector3.down * ((m_CharacterController.height) / 2.5f), Color.red);
+            Debug.DrawLine(transform.position, transform.position + Vector3.down * (m_CharacterController.height / 2.5f), Color.red);
 
             RaycastHit hitInfo;
             // The ground probe is a sphere as wide as the controller, cast down height / 2.5. Only
             // objects tagged "platform" count as ground.
             if (Physics.SphereCast(transform.position, m_CharacterController.radius, Vector3.down, out hitInfo,
-                               (m_CharacterController.height) / 2.5f))
+                               m_CharacterController.height / 2.5f))
             {
 
 
@@ -783,7 +783,7 @@ namespace UnityStandardAssets.Characters.FirstPerson
         {
                 // On the frame of landing, the flight ends and maxShootingPower is reset to 13,
                 // whatever value it had before.
-                if ((!m_PreviouslyGrounded && grounded))
+                if (!m_PreviouslyGrounded && grounded)
                 {
                     flyingPower = 0;
                     slinging = false;
@@ -1121,7 +1121,7 @@ namespace UnityStandardAssets.Characters.FirstPerson
             {
                 // While the player is grounded, a charge can only start when the camera child's
                 // pitch reads 89° or more. Otherwise the circle turns pure red.
-                if (grounded && gameObject.transform.GetChild(0).transform.eulerAngles.x < 89)
+                if (grounded && transform.GetChild(0).eulerAngles.x < 89)
                     cursorCircle.GetComponent<SpriteRenderer>().color = new Color(1, 0, 0, 1);
                 else
                 {
